@@ -256,6 +256,13 @@ public class _UIManagerMainMenu : MonoBehaviour
         PlayerPrefs.SetString("PlayerName",Constants.PlayerName);
         menuManagerScript.menuState = MenuScript.MenuState.Main;
     }
+    /// <summary>
+    /// The settings dialog's name field calls this with the typed name; SettingBack stores it.
+    /// </summary>
+    public void SetPlayerName(string playerName)
+    {
+        Constants.PlayerName = playerName;
+    }
 
 
     void TrackBack()
