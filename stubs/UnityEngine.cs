@@ -54,7 +54,7 @@ namespace UnityEngine
 
         static void Load()
         {
-            Report();
+            Report(); // the old scene's last frame, such as a loading screen, is seen before it goes
             foreach (var o in Objects.ToList())
             {
                 if (o.activeSelf) o.Disable();
