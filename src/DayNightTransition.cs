@@ -9,6 +9,7 @@ public class DayNightTransition : MonoBehaviour
     public Material skyBoxNight;
 
     bool test;
+    float blend;
 
     // Start is called before the first frame update
     void Start()
@@ -27,11 +28,11 @@ public class DayNightTransition : MonoBehaviour
 
      
 
-        // After the 5 s wait, the skybox blends toward evening every frame. At 60 fps the factor
-        // is about 0.008.
+        // After the 5 s wait, the skybox blends toward evening every frame. The factor grows by
+        // 0.5 x deltaTime each frame, so the sky is evening 2 s later.
         if (test)
         {
-            RenderSettings.skybox.Lerp(skyBoxDay, skyBoxEvening, 0.5f * Time.deltaTime);
+            RenderSettings.skybox.Lerp(skyBoxDay, skyBoxEvening, blend += 0.5f * Time.deltaTime);
 
                
         }

@@ -257,7 +257,11 @@ public class JobTests
         Assert.Equal(Quaternion.Euler(Vector3.up * 20 * (Time.time - start)).ToString(), Find("Sun").transform.rotation.ToString());
         Assert.Equal((0.5f, 1f), (RenderSettings.skybox.color.r, RenderSettings.skybox.color.b));
         Click("wait 0.2");
-        Assert.Equal(0.5f + 0.5f * 0.5f / 60, RenderSettings.skybox.color.r, 4);
+        float r = RenderSettings.skybox.color.r;
+        Engine.Frame();
+        Assert.Equal(r + 0.5f * 0.5f / 60, RenderSettings.skybox.color.r, 4);
+        Click("wait 2");
+        Assert.Equal(0.2f, RenderSettings.skybox.color.b, 4);
     }
 
     [Fact]
