@@ -8,7 +8,7 @@ public class DayNightTransition : MonoBehaviour
     public Material skyBoxEvening;
     public Material skyBoxNight;
 
-    bool test;
+    bool changeSkyBox;
     float blend;
 
     // Start is called before the first frame update
@@ -30,7 +30,7 @@ public class DayNightTransition : MonoBehaviour
 
         // After the 5 s wait, the skybox blends toward evening every frame. The factor grows by
         // 0.5 x deltaTime each frame, so the sky is evening 2 s later.
-        if (test)
+        if (changeSkyBox)
         {
             RenderSettings.skybox.Lerp(skyBoxDay, skyBoxEvening, blend += 0.5f * Time.deltaTime);
 
@@ -43,7 +43,7 @@ public class DayNightTransition : MonoBehaviour
     IEnumerator waitforChangheSkyBox()
     {
         yield return new WaitForSeconds(5);
-        test = true;
+        changeSkyBox = true;
     }
 
 
