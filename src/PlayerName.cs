@@ -19,7 +19,7 @@ public class PlayerName : MonoBehaviour
     {
         // The label is rewritten every frame, and Constants.PlayerName is the value that stays
         // shown.
-        GetComponent<TextMesh>().text = string.Empty + PlayerPrefs.GetString("PlayerName");
+        GetComponent<TextMesh>().text = PlayerPrefs.GetString("PlayerName");
 
         GetComponent<TextMesh>().text = Constants.PlayerName;
     }
