@@ -6,13 +6,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of shared/JOBS.md, then the rules they rest on, played through the example's scenes
-// and commands. The engine's state is shared: this one class runs its tests one at a time.
-public class JobTests
+// One test for each thing a player does, then the rules they rest on, played through the example's
+// scenes and commands. The engine's state is shared: this one class runs its tests one at a time.
+public class GameTests
 {
     readonly StringWriter screen = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(screen);
         PlayerPrefs.DeleteAll();
